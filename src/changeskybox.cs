@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class changeskybox : MonoBehaviour
+{
+    public Material secondskybox;
+    void Start()
+    {
+        RenderSettings.skybox = (secondskybox);
+    }
+
+    void Update()
+    {
+        
+    }
+}

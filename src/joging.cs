@@ -1,0 +1,80 @@
+using UnityEngine;
+using UnityEngine.UI;
+/// <summary>
+/// Yoga level: taps fill a draining meter; empty fails, 0.95 or above succeeds.
+/// </summary>
+public class joging : MonoBehaviour
+{
+    public AudioManager AM;
+    public GameObject myPlayer;
+    public GameObject y1;
+    public GameObject y2;
+    public GameObject y3;
+    public GameObject GM;
+    public Image Mask;
+    bool a = true;
+    private bool d;
+    private bool e;
+   
+    void Start()
+    {
+        HUD_PopupManager.Instance.onhideControl();
+        Mask.fillAmount = 0.3f;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        Mask.fillAmount -= 0.00005f + Time.deltaTime / 100;
+        // Exact zero works because Image clamps fillAmount at 0, but onFail and the trigger repeat
+        // every frame once empty; only the sound is guarded by d.
+        if (Mask.fillAmount == 0)
+        {
+            myPlayer.GetComponent<Animator>().SetTrigger("Idle");
+            GM.GetComponent<GameManager>().onFail();
+            Debug.Log("level fail");
+            if (!d)
+            {
+                AM.PlaySound(AudioManager.instance.Lose);
+                d = true;
+            }
+            
+        }
+        // Also repeats every frame once reached; e keeps the win sound to one play.
+        if (Mask.fillAmount >= 0.95)
+        {
+            myPlayer.GetComponent<Animator>().SetTrigger("Idle");
+            GM.GetComponent<GameManager>().onSuccess();
+            if (!e)
+            {
+                AM.PlaySound(AudioManager.instance.Win);
+                e = true;
+            }
+         
+            Debug.Log("level clear");
+        }
+  }
+   public void btn()
+    {
+        Mask.fillAmount += 0.01f + Time.deltaTime / 100;
+        // a alternates the two poses so each tap swaps between yoga and yoga1 on the player and
+        // all three companions.
+        if (a==true)
+        {
+            myPlayer.GetComponent<Animator>().SetTrigger("yoga");
+             y1.GetComponent<Animator>().SetTrigger("yoga");
+             y2.GetComponent<Animator>().SetTrigger("yoga");
+             y3.GetComponent<Animator>().SetTrigger("yoga");
+            a = false;
+        }
+       else if (a==false)
+        {
+            myPlayer.GetComponent<Animator>().SetTrigger("yoga1");
+             y1.GetComponent<Animator>().SetTrigger("yoga1");
+             y2.GetComponent<Animator>().SetTrigger("yoga1");
+             y3.GetComponent<Animator>().SetTrigger("yoga1");
+            a = true;
+        }
+
+        }
+}
