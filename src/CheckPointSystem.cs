@@ -414,6 +414,13 @@ public class CheckPointSystem : MonoBehaviour
         public float       dialoguetime;
         public GameObject  Speaker;
     }
+
+    [System.Serializable]
+    public struct SetActiveObjects
+    {
+        public GameObject gameObject;
+        public bool state;
+    }
     /// <summary>
     /// Shows each line for its own duration with its speaker enabled. The dialogue panel is toggled
     /// off and on between lines.

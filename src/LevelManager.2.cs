@@ -6,6 +6,8 @@ using UnityEngine.UI;
 using SickscoreGames.HUDNavigationSystem;
 using UnityEngine.SceneManagement;
 
+public enum PlayerState { Walking, onRide, offRide = Walking };
+
 /// <summary>
 /// Runs one level. Objectives are taken in order from objectiveManager, each with its own time.
 /// Completing the last one wins the level; a timeout or Failed ends it as a loss.

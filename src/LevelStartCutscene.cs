@@ -1,5 +1,7 @@
 using UnityEngine;
 
+public enum CutSceneType { Animated, lerpFwd, lerpBwd, slerp, rotateAround };
+
 /// <summary>
 /// Moves the start cutscene camera each frame according to cutSceneType. LevelManager reads
 /// IsSkipAble from here.
