@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using Xunit;
@@ -5,14 +6,16 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Runs the host on scenes given as strings and returns what it printed.
+/// Runs the host on scenes given as strings and returns what it printed; setup runs on the fresh
+/// prefs before the first scene loads.
 /// </summary>
 public static class Play
 {
-    public static string Run(Dictionary<string, string> scenes, string first, string commands)
+    public static string Run(Dictionary<string, string> scenes, string first, string commands, Action setup = null)
     {
         var output = new StringWriter();
         var host = new Host(null, scenes, output);
+        if (setup != null) setup();
         host.Execute("load " + first);
         host.Run(new StringReader(commands));
         return output.ToString();
