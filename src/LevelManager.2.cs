@@ -312,6 +312,10 @@ public class LevelManager : MonoBehaviour
 
     public void ResumeCheckPoint()
     {
+        GetObjective();
+        ResetTimer();
+        gameManager.OnResume();
+        hudPopupManager.LevelFailPopup.SetActive(false);
     }
 
 
