@@ -13,7 +13,7 @@ namespace UnityEngine
         internal bool destroyed;
         string objectName = "";
 
-        public string name { get { return objectName; } internal set { objectName = value; } }
+        public string name { get { return this is Component ? ((Component)this).gameObject.name : objectName; } internal set { objectName = value; } }
 
         public static implicit operator bool(Object obj) { return (object)obj != null && !obj.destroyed; }
 
