@@ -378,6 +378,7 @@ public class LevelManager : MonoBehaviour
                 }
 
                 Player.GetComponent<RCC_EnterExitPlayer>().startSitIn(Playervehicle.transform);
+                PlayerCurrentState = PlayerState.onRide;
                 break;
 
         }
