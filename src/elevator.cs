@@ -2,6 +2,7 @@ using UnityEngine;
 
 public class elevator : MonoBehaviour
 {
+    [SerializeField]
     private Transform uppos;
 
     private Transform downpos;
