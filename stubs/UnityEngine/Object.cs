@@ -165,6 +165,20 @@ namespace UnityEngine
         {
             var component = (Component)Activator.CreateInstance(type, true);
             component.owner = this;
+            var replacing = component as Transform;
+            if (replacing != null)
+            {
+                var old = transform;
+                replacing.parentTransform = old.parentTransform;
+                replacing.children = old.children;
+                replacing.localPosition = old.localPosition;
+                replacing.localRotation = old.localRotation;
+                foreach (var child in old.children) child.parentTransform = replacing;
+                if (old.parentTransform != null) old.parentTransform.children[old.parentTransform.children.IndexOf(old)] = replacing;
+                old.destroyed = true;
+                components[0] = replacing;
+                return replacing;
+            }
             components.Add(component);
             Engine.Register(component);
             return component;
