@@ -135,7 +135,7 @@ namespace UnityEngine
                 Sleep(go);
                 MarkDestroyed(go);
                 if (go.transform.parentTransform != null) go.transform.parentTransform.children.Remove(go.transform);
-                Scene.Remove(go);
+                Scene.RemoveAll(g => g.destroyed);
                 return;
             }
             var component = (Component)obj;
