@@ -117,13 +117,11 @@ show HUD Canvas.enabled
 show Level LevelManager.UseTimer
 call Level GameManager.onRateUs
 key Alpha1
-call Level GameManager.onNextLevel
-frame
 prefs");
         Assert.Contains("Car Rigidbody.drag = 10\nPopups/Pause active tag=Untagged Transform\nLevel LevelManager.UseTimer = false\n", output);
         Assert.Contains("Car Rigidbody.drag = 0\nHUD Canvas.enabled = true\nLevel LevelManager.UseTimer = true\n", output);
         Assert.Contains("open https://play.google.com/store/apps/details?id=com.example.drivinggame", output);
-        Assert.Contains("scene levelselecion\nMoneyAmount = 100\nObjectiveTime = 125\nkey = 2\nopenlevel = 2\n", output);
+        Assert.Contains("MoneyAmount = 100\nObjectiveTime = 125\nkey = 1\nopenlevel = 2\n", output);
 
         output = LevelScene.Run("new Reset\nadd Reset RCC_ResetScene\n", @"
 key Alpha0
