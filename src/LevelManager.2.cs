@@ -455,6 +455,7 @@ public class LevelManager : MonoBehaviour
         AudioManager.PlaySound(AudioManager.Click);
         StopCoroutine(crtn);
         LevelStartCutsceneCamera.SetActive(false);
+        PlayerCamera.SetActive(true);
 
 
 

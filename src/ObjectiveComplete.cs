@@ -16,7 +16,11 @@ public class ObjectiveComplete : MonoBehaviour
     }
     void OnTriggerEnter(Collider other)
     {
-
+        if (other.tag == "Player")
+        {
+            LM.TaskCompleted(ObjectiveName);
+            ActivateNext();
+        }
     }
 
     /// <summary>

@@ -38,11 +38,10 @@ public class levelmanager: MonoBehaviour
         print(PlayerPrefs.GetInt("key"));
         print(PlayerPrefs.GetInt(""));
 
-        // Uses the stored "key" value as a child index, so the container needs a child at that
-        // index.
-        if (container.transform.GetChild(level).GetComponent<Animator>())
+        // The stored "key" is 1-based, so the selected level is child key - 1.
+        if (container.transform.GetChild(level - 1).GetComponent<Animator>())
         {
-            container.transform.GetChild(level).GetComponent<Animator>().enabled = true;
+            container.transform.GetChild(level - 1).GetComponent<Animator>().enabled = true;
         }
 
         for (int i = 0; i < container.transform.childCount; i++)

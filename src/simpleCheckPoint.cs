@@ -15,8 +15,8 @@ public class SimpleCheckpoint : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-
-
+        if (other.tag == "Player")
+            ActivateNext();
     }
 
     /// <summary>

@@ -57,9 +57,7 @@ public class teachercaught : MonoBehaviour
 
         if (isRandom)
         {
-            // Random.Range with ints excludes the max, so the last point is never picked at
-            // random.
-            agent.destination = points[Random.Range(0, points.Length - 1)].position;
+            agent.destination = points[Random.Range(0, points.Length)].position;
 
         }
         else

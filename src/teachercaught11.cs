@@ -59,7 +59,7 @@ public class teachercaught11 : MonoBehaviour
 
         if (isRandom)
         {
-            agent.destination = points[Random.Range(0, points.Length - 1)].position;
+            agent.destination = points[Random.Range(0, points.Length)].position;
 
         }
         else

@@ -260,6 +260,7 @@ set T/1 Transponder.OldEnv Old
 set T/1 Transponder.NewEnv New
 new T/2 inactive
 add T/2 ObjectiveComplete
+set T/2 ObjectiveComplete.ObjectiveName a
 new T/3 inactive
 add T/3 SimpleCheckpoint
 new T/4 inactive", @"
@@ -275,10 +276,12 @@ show New
 show T/2
 wait 0.5
 show T/2
-call T/2 ObjectiveComplete.ActivateNext
 frame
+enter T/2 Player
+frame
+show Level LevelManager.ObjectiveCompleted
 show T/3
-call T/3 SimpleCheckpoint.ActivateNext
+enter T/3 Player
 frame
 show T/4
 show T/1");
@@ -287,6 +290,7 @@ show T/1");
         Assert.Equal("inactive|active", Trace(output, "Old") + "|" + Trace(output, "New"));
         Assert.Equal("inactive|active", Trace(output, "T/2"));
         Assert.Equal("active|active", Trace(output, "T/3") + "|" + Trace(output, "T/4"));
+        Assert.Contains("Level LevelManager.ObjectiveCompleted = 1\n", output);
         Assert.Contains("error: no object T/1\n", output);
         Assert.DoesNotContain("exception:", output);
     }

@@ -284,6 +284,17 @@ G/S2 inactive
 Popups/LevelFail active
 HUD/Timer/Time Text.text =  01 : 48
 HUD/Timer/Time Text.text =  01 : 48", Shown(output));
+
+        // At random (seed 3) the second leg goes to the last point.
+        foreach (var guard in new[] {
+            Guard("teachercaught") + "new G/S1\nnew G/S2\nset G teachercaught.Sound1 G/S1\nset G teachercaught.sound2 G/S2\nset G teachercaught.isRandom true",
+            Guard11 + "\nset G teachercaught11.isRandom true" })
+            Assert.EndsWith("G Transform.position = (7.00, 0.00, -7.00)\n", LevelScene.Run(guard, @"
+seed 3
+frame
+click Popups/StartOK
+wait 12.5
+show G Transform.position"));
     }
 
     [Fact]

@@ -95,9 +95,10 @@ show EventCamera Transform.position");
 frame
 click Popups/Skip
 show CutsceneCamera
+show PlayerCamera
 wait 1.1
 show Popups/LD");
-        Assert.Contains("CutsceneCamera inactive", output);
+        Assert.Contains("CutsceneCamera inactive tag=Untagged Transform LevelStartCutscene\nPlayerCamera active", output);
         Assert.Contains("Popups/LD active", output);
     }
 

@@ -22,6 +22,8 @@ new Grid/L2/Star
 new Grid/L3
 add Grid/L3 Image
 add Grid/L3 Button
+add Grid/L3 Animator
+set Grid/L3 Animator.enabled false
 on Grid/L3 Select levelmanager.setupLevel 3
 new Grid/L3/Star
 set Select levelmanager.container Grid
@@ -41,13 +43,13 @@ new Levels/L2 inactive
 set Levels lvl.lvls Levels/L1|Levels/L2
 ";
 
-    static string RunSelect(string commands, bool played)
+    static string RunSelect(string commands, int openlevel, int key = 1)
     {
         return Play.Run(new Dictionary<string, string> { { "levelselecion", Select } }, "levelselecion", commands, () =>
         {
-            if (!played) return;
-            PlayerPrefs.SetInt("openlevel", 2);
-            PlayerPrefs.SetInt("key", 1);
+            if (openlevel == 0) return;
+            PlayerPrefs.SetInt("openlevel", openlevel);
+            PlayerPrefs.SetInt("key", key);
         });
     }
 
@@ -74,11 +76,17 @@ click Grid/L2
 frame
 prefs
 load levelselecion
-key Escape", true);
-        Assert.Contains("Grid/L2 Animator.enabled = true\nGrid/L1 Image.sprite = i1\nGrid/L2 Image.sprite = i2\nGrid/L3 Image.sprite = k3\nGrid/L2/Star active", output);
+key Escape", 2);
+        Assert.Contains("Grid/L2 Animator.enabled = false\nGrid/L1 Image.sprite = i1\nGrid/L2 Image.sprite = i2\nGrid/L3 Image.sprite = k3\nGrid/L2/Star active", output);
         Assert.Contains("Grid/L3/Star inactive", output);
         Assert.Contains("key = 1\nopenlevel = 2\nscene Loading\nkey = 2\nopenlevel = 2\n", output);
         Assert.EndsWith("scene Menu\n", output);
+
+        output = RunSelect(@"
+frame
+show Grid/L3 Animator.enabled
+show Grid/L3 Image.sprite", 3, 3);
+        Assert.EndsWith("Grid/L3 Animator.enabled = true\nGrid/L3 Image.sprite = i3\n", output);
     }
 
     [Fact]
@@ -88,7 +96,7 @@ key Escape", true);
 frame
 prefs
 show Grid/L2 Image.sprite
-show Grid/L2/Star", false);
+show Grid/L2/Star", 0);
         Assert.Contains("doesnt have key\n", output);
         Assert.Contains("key = 1\nopenlevel = 1\nGrid/L2 Image.sprite = k2\nGrid/L2/Star inactive", output);
     }
