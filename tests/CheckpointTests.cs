@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -111,7 +110,8 @@ show R/4");
     public void DestroyedStepLeavesNoListenerAndTheLastStepStays()
     {
         var output = LevelScene.Run(Route(2) + Set("R/1", "AutoAction false") + Set("R/2", "AutoAction false"), @"
-frame
+wait 5.1
+click Popups/StartOK
 enter R/1 Player
 click HUD/Action
 frame
@@ -354,29 +354,25 @@ show House Animator.parameters");
     [Fact]
     public void SteeringChoicesSetTheFlagsAndResume()
     {
-        var output = new StringWriter();
-        var host = new Host(null, new Dictionary<string, string> { { "S", @"
+        var output = Play.Run(new Dictionary<string, string> { { "S", @"
 new S
 add S switchcontrols
 new S/Button
 new S/Popup inactive
 set S switchcontrols.btn S/Button
-set S switchcontrols.controlpopup S/Popup" } }, output);
-        host.Execute("load S");
-        var seen = new List<string>();
-        foreach (var choice in "231")
-        {
-            host.Execute("call S switchcontrols.controls");
-            host.Execute("show S/Popup");
-            seen.Add(Time.timeScale.ToString());
-            host.Execute("call S switchcontrols.ChangeControl" + choice);
-            seen.Add(Time.timeScale + " " + RCC_Settings.instance.useAccelerometerForSteering + " " + RCC_Settings.instance.useSteeringWheelForSteering);
-        }
-        host.Execute("show S/Popup");
-        host.Execute("show S/Button");
-        Assert.Equal("0|1 True False|0|1 False True|0|1 False False", string.Join("|", seen));
-        Assert.Equal("active|active|active|inactive", Trace(output.ToString(), "S/Popup"));
-        Assert.Equal("active", Trace(output.ToString(), "S/Button"));
+set S switchcontrols.controlpopup S/Popup" } }, "S", string.Concat("231".Select(choice => $@"
+call S switchcontrols.controls
+show S/Popup
+show Time.timeScale
+call S switchcontrols.ChangeControl{choice}
+show Time.timeScale
+show RCC_Settings.instance.useAccelerometerForSteering
+show RCC_Settings.instance.useSteeringWheelForSteering")) + "\nshow S/Popup\nshow S/Button");
+        Assert.Equal("0|1|0|1|0|1", Trace(output, "Time.timeScale ="));
+        Assert.Equal("true|false|false", Trace(output, "RCC_Settings.instance.useAccelerometerForSteering ="));
+        Assert.Equal("false|true|false", Trace(output, "RCC_Settings.instance.useSteeringWheelForSteering ="));
+        Assert.Equal("active|active|active|inactive", Trace(output, "S/Popup"));
+        Assert.Equal("active", Trace(output, "S/Button"));
     }
 
     [Fact]

@@ -109,7 +109,7 @@ show C/6
 drag C/y C/S
 show C/W
 show Level AudioSource.clip
-" + string.Concat("318027".Select(i => "drag C/" + i + "/x C/S\n")) + @"
+" + string.Concat("318027".Select(i => "wait 0.5\ndrag C/" + i + "/x C/S\n")) + @"
 wait 2
 show Popups/LevelUp
 drag C/4/x C/S

@@ -5,16 +5,10 @@ using Xunit;
 
 public class TriggerLevelTests
 {
-    // Runs scene S from timeScale; a line "?" prints the drunk effect.
+    // Runs scene S from timeScale.
     static string Run(string scene, string commands, float timeScale = 1)
     {
-        var o = new System.IO.StringWriter();
-        var h = new Host(null, new Dictionary<string, string> { { "S", scene } }, o);
-        Time.timeScale = timeScale;
-        h.Execute("load S");
-        foreach (var l in commands.Split('\n'))
-            if (l == "?") o.WriteLine("? = " + CameraPlay.Drunk); else h.Execute(l);
-        return o.ToString();
+        return Play.Run(new Dictionary<string, string> { { "S", scene } }, "S", commands, () => Time.timeScale = timeScale);
     }
 
     // expected: "PATH values; ...", what `show` printed for each PATH.
@@ -212,6 +206,10 @@ set Pop ControlObjectives.sp star
 frame
 show HUD/Pause
 show Pop/Icon Image.sprite
+wait 5.1
+click Popups/StartOK
+frame
+show HUD/Controls Canvas.enabled
 call Level GameManager.onHideObjective
 frame
 show HUD/Objectives Dropdown.shown
@@ -219,9 +217,6 @@ call Pop ControlObjectives.closeObjectivePopUp
 show Pop
 call Ex exit.exitt
 show Ex
-click Popups/StartOK
-frame
-show HUD/Controls Canvas.enabled
 call Ctl GameObject.SetActive true
 frame
 set HUD/Controls Canvas.enabled true
@@ -293,7 +288,12 @@ new F
 add F footstepsinitiate
 set F footstepsinitiate.footprint Print
 set F footstepsinitiate.feetposition F
-set F footstepsinitiate.feetrot F", @"seed 3
+set F footstepsinitiate.feetrot F
+new Sky
+add Sky changeskybox
+set Sky changeskybox.secondskybox night
+add Sky DanceFloor_ChangeSpeed
+set Sky DanceFloor_ChangeSpeed.animSpeedValue 1.5", @"seed 3
 wait 2.9
 show G Button.interactable
 show L Light.intensity
@@ -313,20 +313,22 @@ wait 0.2
 show G Button.interactable
 click G
 show Dust
-?
+show CameraPlay.Drunk
 wait 3
 show Dust
-?
+show CameraPlay.Drunk
 show Print(Clone) Transform.position
 show E Transform.position
 call Fx GameObject.SetActive true
 frame
 show Cam
-?");
+show CameraPlay.Drunk
+show RenderSettings.skybox
+show DanceFloor_ChangeSpeed.animSpeed");
         // L: 3 x the mean of the last 40 of 174 draws after seed 3.
         Shows("G true false false true; L 1.6562036; R (0.00000, 0.57358, 0.00000, -0.81916); " +
             "U (0.00000, 0.00000, -0.93969, 0.34202); E (-12.00, -14.20, 8.00) (-12.00, -12.28, 8.00); " +
-            "Print(Clone) (0.00, 0.00, 0.00) (4.00, 5.00, 6.00); Dust active inactive; ? True False True; Cam inactive", o);
+            "Print(Clone) (0.00, 0.00, 0.00) (4.00, 5.00, 6.00); Dust active inactive; CameraPlay.Drunk true false true; Cam inactive; RenderSettings.skybox night; DanceFloor_ChangeSpeed.animSpeed 1.5", o);
         Assert.Contains("no object Print(Clone)", o);
     }
 }

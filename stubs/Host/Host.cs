@@ -15,7 +15,7 @@ using Object = UnityEngine.Object;
 
 public class Host
 {
-    const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+    const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
     readonly string folder;
     readonly IDictionary<string, string> scenes;
     readonly Dictionary<string, Object> placeholders = new Dictionary<string, Object>();
@@ -81,7 +81,7 @@ public class Host
             case "add":
                 var type = typeof(Host).Assembly.GetTypes().FirstOrDefault(t => t.Name == words[2] && typeof(Component).IsAssignableFrom(t));
                 if (type == null) throw new Exception("no component type " + words[2]);
-                Find(words[1]).AddComponent(type);
+                Find(words[1]).AddComponent(type, target => Serialized(target));
                 return;
             case "set":
                 var member = words[2].Split(new[] { '.' }, 2);
@@ -126,7 +126,9 @@ public class Host
                 Send(words[1], "OnCollisionEnter", new Collision { gameObject = Find(words[2]) });
                 return;
             case "drag":
-                Drag(Find(words[1]), Find(words[2]));
+                var item = Find(words[1]);
+                if (!item.activeInHierarchy) throw new Exception(words[1] + " can't be dragged");
+                Drag(item, Find(words[2]));
                 return;
             case "call":
                 var called = words[2].Split('.');
@@ -185,7 +187,10 @@ public class Host
     {
         var button = Find(path).GetComponent<Button>();
         if (button == null) throw new Exception(path + " has no Button");
-        if (click && !(button.IsActive() && button.interactable)) throw new Exception(path + " can't be clicked");
+        bool hidden = !(button.IsActive() && button.interactable);
+        for (var t = button.transform; t != null; t = t.parent)
+            hidden |= t.GetComponent<Canvas>() != null && !t.GetComponent<Canvas>().enabled;
+        if (click && hidden) throw new Exception(path + " can't be clicked");
         return button;
     }
 
@@ -207,21 +212,23 @@ public class Host
 
     void Show(List<string> words)
     {
-        var go = Find(words[1]);
-        if (words.Count == 2)
+        var member = words[words.Count - 1].Split(new[] { '.' }, 2);
+        var type = words.Count == 2 && member.Length == 2 ? typeof(Host).Assembly.GetTypes().FirstOrDefault(t => t.Name == member[0]) : null;
+        var go = type == null ? Find(words[1]) : null;
+        if (words.Count == 2 && type == null)
         {
             Engine.Out.WriteLine(words[1] + (go.activeSelf ? " active" : " inactive") + " tag=" + go.tag + " " + string.Join(" ", go.components.Select(c => c.GetType().Name)));
             return;
         }
-        var member = words[2].Split(new[] { '.' }, 2);
-        object value = Target(go, member[0]);
+        object value = type == null ? Target(go, member[0]) : null;
         foreach (var segment in member[1].Split('.'))
         {
             int index;
-            value = Get(value, Name(segment, out index));
+            value = Get(value, Name(segment, out index), type);
+            type = null;
             if (index >= 0) value = ((IList)value)[index];
         }
-        Engine.Out.WriteLine(words[1] + " " + words[2] + " = " + Format(value));
+        Engine.Out.WriteLine(string.Join(" ", words.Skip(1)) + " = " + Format(value));
     }
 
     static string Name(string segment, out int index)
@@ -241,9 +248,9 @@ public class Host
         throw new Exception(type.Name + " has no " + name);
     }
 
-    static object Get(object target, string name)
+    static object Get(object target, string name, Type type = null)
     {
-        var member = Member(target.GetType(), name);
+        var member = Member(type ?? target.GetType(), name);
         return member is FieldInfo ? ((FieldInfo)member).GetValue(target) : ((PropertyInfo)member).GetValue(target);
     }
 
@@ -263,14 +270,29 @@ public class Host
             {
                 var grown = Array.CreateInstance(elementType, index + 1);
                 if (list != null) ((Array)list).CopyTo(grown, 0);
+                for (int i = list == null ? 0 : list.Count; i <= index && elementType.IsValueType; i++) grown.SetValue(Serialized(grown.GetValue(i)), i);
                 list = grown;
             }
-            while (list.Count <= index) list.Add(elementType.IsValueType ? Activator.CreateInstance(elementType) : null);
-            list[index] = last ? Convert(text, elementType) : Assign(list[index] ?? Activator.CreateInstance(elementType), segments, at + 1, text);
+            while (list.Count <= index) list.Add(elementType.IsValueType ? Serialized(Activator.CreateInstance(elementType)) : null);
+            list[index] = last ? Convert(text, elementType) : Assign(list[index] ?? Serialized(Activator.CreateInstance(elementType)), segments, at + 1, text);
             value = list;
         }
         if (member is FieldInfo) ((FieldInfo)member).SetValue(target, value);
         else ((PropertyInfo)member).SetValue(target, value);
+        return target;
+    }
+
+    // What Unity's serialization gives a placed component or element: no null string, array or List<T>.
+    static object Serialized(object target)
+    {
+        foreach (var field in Types(target.GetType()).SelectMany(t => t.GetFields(All)))
+        {
+            var type = field.FieldType;
+            if (field.IsStatic || (!field.IsPublic && !field.IsDefined(typeof(SerializeField))) || field.GetValue(target) != null) continue;
+            if (type == typeof(string)) field.SetValue(target, "");
+            else if (type.IsArray) field.SetValue(target, Array.CreateInstance(type.GetElementType(), 0));
+            else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) field.SetValue(target, Activator.CreateInstance(type));
+        }
         return target;
     }
 

@@ -161,10 +161,13 @@ namespace UnityEngine
             else if (!was && activeInHierarchy) Engine.Wake(this);
         }
 
-        public Component AddComponent(Type type)
+        public Component AddComponent(Type type) { return AddComponent(type, null); }
+
+        internal Component AddComponent(Type type, Action<object> deserialize)
         {
             var component = (Component)Activator.CreateInstance(type, true);
             component.owner = this;
+            if (deserialize != null) deserialize(component);
             var replacing = component as Transform;
             if (replacing != null)
             {

@@ -18,9 +18,11 @@ namespace UnityEngine.Events
 
         internal void Invoke()
         {
-            foreach (var call in persistent.ToArray())
+            var calls = persistent.ToArray();
+            var added = listeners.ToArray();
+            foreach (var call in calls)
                 if (call.Key) Engine.Call(call.Value);
-            foreach (var listener in listeners.ToArray())
+            foreach (var listener in added)
             {
                 var target = listener.Target as Object;
                 if ((object)target == null || target) Engine.Call(() => listener());
