@@ -205,7 +205,7 @@ public class CheckPointSystem : MonoBehaviour
         if (RotationToCheckpoint)
         {
 
-            transform.rotation = transform.rotation;
+            otherTrigger.transform.rotation = transform.rotation;
             print("rotated" + otherTrigger.transform.rotation.ToString() + "   " + transform.rotation.ToString());
         }
 
@@ -215,8 +215,7 @@ public class CheckPointSystem : MonoBehaviour
         {
             ActionTriggerButton.gameObject.SetActive(true);
             LM.hudPopupManager.onhideControl();
-            // A listener is added on every trigger and none is removed, so the same button can
-            // hold listeners from several checkpoints.
+            ActionTriggerButton.onClick.RemoveAllListeners();
             ActionTriggerButton.onClick.AddListener(delegate { PerformAction(); });
         }
     }
@@ -347,7 +346,7 @@ public class CheckPointSystem : MonoBehaviour
             if (ActionParticle)
             {
                 // The particle copy is destroyed after one run of its own system's duration.
-                Destroy(Instantiate(ActionParticle, AfterActionObject.transform.position, BeforeActionObject.transform.rotation), ActionParticle.GetComponent<ParticleSystem>().duration);
+                Destroy(Instantiate(ActionParticle, AfterActionObject ? AfterActionObject.transform.position : transform.position, BeforeActionObject ? BeforeActionObject.transform.rotation : transform.rotation), ActionParticle.GetComponent<ParticleSystem>().duration);
             }
             if (BeforeActionObject)
             {

@@ -8,6 +8,7 @@ public class MainDoor : MonoBehaviour
 
     Animator MainDoorAnim;
     public int value;
+    int inside;
     void Start()
     {
         MainDoorAnim = transform.GetComponentInParent<Animator>();
@@ -18,14 +19,16 @@ public class MainDoor : MonoBehaviour
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
+        inside++;
         MainDoorAnim.SetInteger("MainDoor", value);
     }
 
     /// <summary>
-    /// Each exit starts its own 3 s timer, so the door resets to 0 three seconds after any exit.
+    /// Each exit starts its own 3 s timer; the door resets to 0 then if nothing is inside.
     /// </summary>
     public void OnTriggerExit(Collider other)
     {
+        inside--;
         StartCoroutine(Close());
     }
 
@@ -33,6 +36,7 @@ public class MainDoor : MonoBehaviour
     {
         yield return new WaitForSeconds(3);
 
-        MainDoorAnim.SetInteger("MainDoor", 0);
+        if (inside == 0)
+            MainDoorAnim.SetInteger("MainDoor", 0);
     }
 }

@@ -37,6 +37,7 @@ public class charactercanvon : MonoBehaviour
     {
         coinimage.SetActive(true);
         myshopbtn.SetActive(true);
+        timee.SetActive(LevelManager.instance.isTimeTrial);
         taskk.SetActive(true);
         pausebtn.SetActive(true);
         HUD_PopupManager.Instance.onshowcontrol();

@@ -31,8 +31,7 @@ public class textureforplayer : MonoBehaviour
         }
         if (Input.GetKeyDown(KeyCode.N))
         {
-            // The read value is discarded.
-            PlayerPrefs.GetInt("newTop");
+            currentTexture = PlayerPrefs.GetInt("newTop");
         }
     }
 }

@@ -109,9 +109,12 @@ show R/4");
     [Fact]
     public void DestroyedStepLeavesNoListenerAndTheLastStepStays()
     {
-        var output = LevelScene.Run(Route(2) + Set("R/1", "AutoAction false") + Set("R/2", "AutoAction false"), @"
+        var output = LevelScene.Run(Route(2) + "new R/1/x\n" + Set("R/1", "AutoAction false", "checkPointType ObjectiveTask", "objectiveTaskType CallAFunction")
+            + Set("R/2", "AutoAction false"), @"
 wait 5.1
 click Popups/StartOK
+enter R/1 Player
+exit R/1 Player
 enter R/1 Player
 click HUD/Action
 frame
@@ -122,6 +125,7 @@ show R/2
 show HUD/Action");
         Assert.DoesNotContain("Coroutine couldn't", output);
         Assert.DoesNotContain("exception:", output);
+        Assert.Single(output.Split('\n'), "its function");
         Assert.Equal("active", Trace(output, "R/2"));
         Assert.Equal("inactive", Trace(output, "HUD/Action"));
     }
@@ -141,8 +145,9 @@ new Bar
 prefab Spark
 add Spark ParticleSystem
 set Spark ParticleSystem.duration 2
-" + Route(10) + @"
-new R/11 inactive
+" + Route(11) + @"
+new R/12 inactive
+new R/11/x
 new R/1/x
 new R/2/x
 new R/3/x
@@ -158,7 +163,8 @@ set R/3 Transform.position 7,7,7
             + Set("R/7", "checkPointType SetActive", "Objects[0].gameObject Cut", "Objects[0].state true")
             + Set("R/8", "checkPointType animation", "paraname sit", "val true", "animationname Sit", "layerno 2", "timeafteranim 1")
             + Set("R/9", "checkPointType fader")
-            + Set("R/10", "checkPointType waiting", "waittimeval 0.5"), @"
+            + Set("R/10", "checkPointType waiting", "waittimeval 0.5")
+            + Set("R/11", "checkPointType ObjectiveTask", "objectiveTaskType PickORPlace", "ActionParticle Spark"), @"
 wait 5
 enter R/1 Player
 frame
@@ -221,12 +227,16 @@ frame
 enter R/10 Player
 show R/11
 wait 0.5
-show R/11");
+show R/11
+frame
+enter R/11 Player
+frame
+show Spark(Clone)");
         Assert.Contains("Level LevelManager.ObjectiveName = b\n", output);
         Assert.Contains("error: no object R/2/x\n", output);
         Assert.Equal("(5.00, 5.00, 5.00)|(7.00, 7.00, 7.00)", Trace(output, "Player Transform.position ="));
         Assert.Equal("active|inactive", Trace(output, "After") + "|" + Trace(output, "Before"));
-        Assert.Equal("active", Trace(output, "Spark(Clone)"));
+        Assert.Equal("active|active", Trace(output, "Spark(Clone)"));
         Assert.Contains("error: no object Spark(Clone)\n", output);
         Assert.Equal("inactive|active", Trace(output, "R/3"));
         Assert.Equal("5=Pick|5=Wave|5=Wave|2=Sit", Trace(output, "Player Animator.states ="));
@@ -241,6 +251,7 @@ show R/11");
         Assert.Equal("0.5000002|1", Trace(output, "Fader(Clone) Fader.alpha ="));
         Assert.Equal("true|false", Trace(output, "HUD/Controls/Stick Joystick.domove ="));
         Assert.Equal("inactive|active", Trace(output, "R/11"));
+        Assert.DoesNotContain("exception:", output);
     }
 
     [Fact]
@@ -342,13 +353,17 @@ show Garage/Door Animator.parameters
 stay Garage Player
 show Garage/Door Animator.parameters
 enter House/Door Car
+enter House/Door Player
 exit House/Door Car
+wait 3.1
+show House Animator.parameters
+exit House/Door Player
 wait 2.9
 show House Animator.parameters
 wait 0.1
 show House Animator.parameters");
         Assert.Equal("|door=1|door=0|door=1", Trace(output, "Garage/Door Animator.parameters ="));
-        Assert.Equal("MainDoor=2|MainDoor=0", Trace(output, "House Animator.parameters ="));
+        Assert.Equal("MainDoor=2|MainDoor=2|MainDoor=0", Trace(output, "House Animator.parameters ="));
     }
 
     [Fact]

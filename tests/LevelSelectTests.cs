@@ -284,6 +284,7 @@ frame
 show Level LevelManager.ObjectiveTimer
 show Kit/Shop
 show HUD/Pause
+show HUD/Timer
 prefs");
         Assert.Equal(new[] { "inactive", "active", "inactive", "inactive", "active", "inactive", "active", "inactive" },
             Lines(output, "Kit/").Select(line => line.Split(' ')[1]));
@@ -291,6 +292,7 @@ prefs");
         Assert.Contains("Body Renderer.material = purple\nHair Renderer.material = purple\n", output);
         Assert.Contains("Sofa Renderer.material = velvet\n", output);
         Assert.Contains("Kit ColorPickerBySliders.color = RGBA(1.000, 0.000, 0.500, 1.000)\n", output);
+        Assert.Contains("HUD/Timer active", output);
         Assert.Equal(new[] { "HUD/Pause inactive", "HUD/Pause active" }, Lines(output, "HUD/Pause").Select(line => line.Substring(0, line.IndexOf(" tag"))));
         var timer = Lines(output, "Level LevelManager.ObjectiveTimer");
         Assert.Equal(timer[0], timer[1]);

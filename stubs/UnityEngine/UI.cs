@@ -16,6 +16,10 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) { listeners.Add(call); }
 
+        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
+
+        public void RemoveAllListeners() { listeners.Clear(); }
+
         internal void Invoke()
         {
             var calls = persistent.ToArray();
