@@ -49,9 +49,9 @@ public class ClassificationActivity : MonoBehaviour
     {
         if (RightDecisions == 8)
         {
-            gm.onSuccess();
             if (!won)
             {
+                gm.onSuccess();
                 AM.PlaySound(AudioManager.instance.Win);
                 won = true;
             }
@@ -59,10 +59,9 @@ public class ClassificationActivity : MonoBehaviour
 
         if (WrongDecision == 2)
         {
-            gm.onFail();
-        
             if (!dec)
             {
+                gm.onFail();
                 AM.PlaySound(AudioManager.instance.Lose);
                 dec = true;
             }
@@ -75,15 +74,15 @@ public class ClassificationActivity : MonoBehaviour
         StartCoroutine(rightco());
         RightDecisions++;
         currentIndex++;
-        // After the last item the activity object disables itself instead of showing a new
-        // draggable.
+        // After the last item the activity object disables itself a second later, once Update has
+        // seen the count, instead of showing a new draggable.
         if (currentIndex < Draggables.Length)
         {
             StartCoroutine(NewActivity());
         }
         else
         {
-            ActivityCompleted();
+            Invoke("ActivityCompleted", 1);
         }
     }
 

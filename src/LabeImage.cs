@@ -23,11 +23,9 @@ public class LabeImage : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // The stored language is overwritten with the default before it is read, so Language is
-        // always "English" here.
-        PlayerPrefs.SetString("Language", Language);
 	if (PlayerPrefs.HasKey("Language"))
 	    Language = PlayerPrefs.GetString("Language");
+        PlayerPrefs.SetString("Language", Language);
 
         RightDecisions = WrongDecisions = 0;
         TaptoStart.gameObject.SetActive(true);

@@ -26,10 +26,9 @@ public class LabelImagewithVideo : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // The default is written before the read, so the Arabic branch is never taken from here.
-        PlayerPrefs.SetString("Language", Language);
 	if (PlayerPrefs.HasKey("Language"))
 	    Language = PlayerPrefs.GetString("Language");
+        PlayerPrefs.SetString("Language", Language);
 
         RightDecisions = WrongDecisions = 0;
         TaptoStart.gameObject.SetActive(true);
@@ -85,6 +84,7 @@ public class LabelImagewithVideo : MonoBehaviour
     IEnumerator PlayDescription(int i)
     {
         Debug.Log("IN PLayDescritption");
+        int right = RightDecisions;
         DescriptionImage.sprite = DescriptionSprites[i];
         DescriptionImage.gameObject.SetActive(true);
 
@@ -103,7 +103,7 @@ public class LabelImagewithVideo : MonoBehaviour
         }
 
         DescriptionImage.gameObject.SetActive(false);
-        if (RightDecisions == Draggables.Length)
+        if (right == Draggables.Length)
         {
             ActivityCompleted();
         }

@@ -41,8 +41,7 @@ public class forcePT : MonoBehaviour
         }
         a = false;
         b = true;
-        // AddListener runs on every call, so repeated presses stack duplicate clickk listeners on
-        // the same button.
+        btns[0].onClick.RemoveListener(clickk);
         btns[0].onClick.AddListener(clickk);
     }
     public void pushups()
@@ -59,6 +58,7 @@ public class forcePT : MonoBehaviour
             a = false;
             b = true;
         }
+        btns[1].onClick.RemoveListener(clickk);
         btns[1].onClick.AddListener(clickk);
 
 
@@ -79,8 +79,11 @@ public class forcePT : MonoBehaviour
                 anim[i].SetTrigger("circle");
             }
         }
+        btns[1].onClick.RemoveListener(clickk);
         btns[1].onClick.AddListener(clickk);
+        btns[2].onClick.RemoveListener(clickk);
         btns[2].onClick.AddListener(clickk);
+        btns[3].onClick.RemoveListener(clickk);
         btns[3].onClick.AddListener(clickk);
     }
 
@@ -98,8 +101,11 @@ public class forcePT : MonoBehaviour
             }
             a = false;
         }
+        btns[1].onClick.RemoveListener(clickk);
         btns[1].onClick.AddListener(clickk);
+        btns[2].onClick.RemoveListener(clickk);
         btns[2].onClick.AddListener(clickk);
+        btns[3].onClick.RemoveListener(clickk);
         btns[3].onClick.AddListener(clickk);
 
 
@@ -110,9 +116,9 @@ public class forcePT : MonoBehaviour
     void Update()
     {
 
-        // Runs every frame once the score is 100, so onSuccess is called again on each frame.
-        // Steps of 10 land exactly on 100 after ten scores.
-        if (scorevalue == 100)
+        // Runs once the score is 100, as btnsss is hidden here. Steps of 10 land exactly on 100
+        // after ten scores.
+        if (scorevalue == 100 && btnsss.activeSelf)
         {
             scorevalue = 100;
             score.text = (scorevalue).ToString();

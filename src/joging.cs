@@ -26,9 +26,9 @@ public class joging : MonoBehaviour
     void Update()
     {
         Mask.fillAmount -= 0.00005f + Time.deltaTime / 100;
-        // Exact zero works because Image clamps fillAmount at 0, but onFail and the trigger repeat
-        // every frame once empty; only the sound is guarded by d.
-        if (Mask.fillAmount == 0)
+        // Exact zero works because Image clamps fillAmount at 0. d and e end the level once, by a
+        // fail or by a win.
+        if (Mask.fillAmount == 0 && !d && !e)
         {
             myPlayer.GetComponent<Animator>().SetTrigger("Idle");
             GM.GetComponent<GameManager>().onFail();
@@ -40,8 +40,7 @@ public class joging : MonoBehaviour
             }
             
         }
-        // Also repeats every frame once reached; e keeps the win sound to one play.
-        if (Mask.fillAmount >= 0.95)
+        if (Mask.fillAmount >= 0.95 && !d && !e)
         {
             myPlayer.GetComponent<Animator>().SetTrigger("Idle");
             GM.GetComponent<GameManager>().onSuccess();

@@ -12,7 +12,7 @@ public class MinigameTests
 
     static string Repeat(string lines, int times) => string.Concat(Enumerable.Repeat(lines, times));
 
-    static string Plain(string scene, string commands) => Play.Run(new Dictionary<string, string> { { "S", scene } }, "S", commands);
+    static string Plain(string scene, string commands, System.Action setup = null) => Play.Run(new Dictionary<string, string> { { "S", scene } }, "S", commands, setup);
 
     static string Lines(string log, string start) => string.Join("; ", log.Split('\n').Where(line => line.StartsWith(start)).Select(line => line.Substring(start.Length)));
 
@@ -43,8 +43,10 @@ show L/B/b Transform.position
 show L/B/b
 show N
 drag L/1/a L/A
-show N");
+show N
+prefs", () => UnityEngine.PlayerPrefs.SetString("Language", "Arabic"));
         Assert.Equal("Label it; Tap to Start", Lines(log, "L/Go/T Text.text = "));
+        Assert.Contains("Language = Arabic\n", log);
         Assert.Contains("L/1/a Transform.position = (0.00, 0.00, 0.00)\nb slotted\nL/B/b Transform.position = (1.00, 2.00, 3.00)\nL/B/b active tag=Untagged Transform CanvasGroup\n", log);
         Assert.Contains("a slotted\nL is completed\n", log);
         Assert.Equal("inactive active", States(log, "N"));
@@ -53,7 +55,7 @@ show N");
     [Fact]
     public void LabelingWithVideo()
     {
-        var log = Plain("new V\nnew V/1\n" + Items("V/1/a") + Slot("V/A", "V", "V/1/a") + @"
+        var scene = "new V\nnew V/1\n" + Items("V/1/a") + Slot("V/A", "V", "V/1/a") + @"
 add V LabelImagewithVideo
 add V AudioSource
 new V/Go
@@ -64,7 +66,8 @@ new V/P inactive
 add V/P Image
 new N inactive
 " + Set("V", "LabelImagewithVideo", "Draggables V/1/a", "DescriptionEnglishAudio aEn", "DescriptionEnglishAudio[0].length 2",
-            "DescriptionSprites aPic", "DescriptionImage V/P", "NextObject N", "TaptoStart V/Go"), @"
+            "DescriptionSprites aPic", "DescriptionImage V/P", "NextObject N", "TaptoStart V/Go", "DescriptionArabicAudio aAr");
+        var log = Plain(scene, @"
 frame
 drag V/1/a V/A
 show V/P Image.sprite
@@ -77,9 +80,12 @@ show V/P
 show N");
         Assert.Contains("V/P Image.sprite = aPic\nV AudioSource.clip = aEn\n", log);
         Assert.Equal("active inactive inactive active", States(log, "V/P", "N"));
+
+        log = Plain(scene, "frame\ndrag V/1/a V/A\nshow V AudioSource.clip", () => UnityEngine.PlayerPrefs.SetString("Language", "Arabic"));
+        Assert.Contains("V AudioSource.clip = aAr\n", log);
     }
 
-    static string RunClassification(string commands) => LevelScene.Run("new C\n" + string.Concat(Enumerable.Range(0, 9).Select(i => "new C/" + i + " inactive\n" + Items("C/" + i + "/x")))
+    static string RunClassification(string commands, int items = 9) => LevelScene.Run("new C\n" + string.Concat(Enumerable.Range(0, items).Select(i => "new C/" + i + " inactive\n" + Items("C/" + i + "/x")))
         + Items("C/y") + Slot("C/S", "C", "C/0/x") + @"
 add C ClassificationActivity
 new C/R inactive
@@ -90,7 +96,10 @@ on C/Go C ClassificationActivity.TaptooStart
 set Level AudioManager.correct right
 set Level AudioManager.wrong wrong
 " + Set("C", "ClassificationActivity", "AM Level", "gm Level", "RightImage C/R", "wrongimage C/W", "TaptoStart C/Go",
-        "Draggables C/0|C/1|C/2|C/3|C/4|C/5|C/6|C/7|C/8"), "seed 2\nframe\n" + commands);
+        "Draggables " + string.Join("|", Enumerable.Range(0, items).Select(i => "C/" + i))), "seed 2\nframe\n" + commands);
+
+    // The popup canvas closed by the player stays closed.
+    const string Closed = "\ncall Level GameManager.onHideObjective\nframe\nshow Popups Canvas.enabled";
 
     [Fact]
     public void Classification()
@@ -121,8 +130,14 @@ show Popups/LevelUp");
         Assert.Equal("right; wrong; win", Lines(log, "Level AudioSource.clip = "));
         Assert.Equal("inactive active", States(log, "Popups/LevelUp"));
 
-        log = RunClassification("drag C/y C/S\ndrag C/y C/S\nframe\nshow Level AudioSource.clip\nwait 2\nshow Popups/LevelFail");
+        log = RunClassification("drag C/y C/S\ndrag C/y C/S\nframe\nshow Level AudioSource.clip\nwait 2\nshow Popups/LevelFail" + Closed);
         Assert.Contains("Level AudioSource.clip = lose\nPopups/LevelFail active", log);
+        Assert.Contains("Popups Canvas.enabled = false", log);
+
+        // Eight items: the last right drop wins, then the activity hides.
+        log = RunClassification("click C/Go\n" + string.Concat("63170245".Select(i => "wait 0.5\ndrag C/" + i + "/x C/S\n")) + "wait 2.1\nshow C\nshow Popups/LevelUp" + Closed, 8);
+        Assert.Equal("inactive active", States(log, "C", "Popups/LevelUp"));
+        Assert.Contains("Popups Canvas.enabled = false", log);
     }
 
     [Fact]
@@ -206,6 +221,7 @@ show F/B
 wait 2
 show Popups/LevelUp");
         Assert.Equal("; 10; 100", Lines(log, "F Text.text = "));
+        Assert.Single(log.Split('\n'), "Mission Clear");
         Assert.Equal("inactive active", States(log, "F/B", "Popups/LevelUp"));
     }
 
@@ -244,8 +260,10 @@ show Level AudioSource.clip");
         Assert.Equal("yoga=true; yoga=true|yoga1=true", Lines(log, "J Animator.parameters = "));
         Assert.Contains("clip = win", log);
 
-        log = LevelScene.Run(Jog, "wait 23.2\nshow Level AudioSource.clip");
+        log = LevelScene.Run(Jog, "wait 23.2\nshow Level AudioSource.clip\n" + Repeat("call J joging.btn\n", 99) + "frame");
         Assert.Contains("clip = lose", log);
+        Assert.Single(log.Split('\n'), "level fail");
+        Assert.DoesNotContain("level clear", log);
     }
 
     [Fact]
