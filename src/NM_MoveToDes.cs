@@ -19,8 +19,8 @@ public class NM_MoveToDes : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // The animator gets the world-space x and y velocity of the agent.
+        // The animator gets the world-space x and z velocity of the agent.
         anim.SetFloat("x",agent.velocity.x);
-        anim.SetFloat("y", agent.velocity.y);
+        anim.SetFloat("y", agent.velocity.z);
     }
 }

@@ -69,7 +69,7 @@ public class NM_Patrol : MonoBehaviour
        
 
         anim.SetFloat("x", agent.velocity.x);
-        anim.SetFloat("y", agent.velocity.y);
+        anim.SetFloat("y", agent.velocity.z);
 
     }
 }

@@ -9,6 +9,7 @@ public class gogles : MonoBehaviour
     public Button goglebtn;
     public GameObject myparticle,canv;
     public static gogles instance;
+    bool cycling;
 
     // Start is called before the first frame update
     void Start()
@@ -24,9 +25,8 @@ public class gogles : MonoBehaviour
     void Update()
     {
 
-        // While the button is interactable this starts a new intrectbtn coroutine every frame, so
-        // many overlapping coroutines toggle the button.
-        if (goglebtn.interactable == true)
+        // Once a cycle has ended with the button usable, the next one starts.
+        if (goglebtn.interactable == true && !cycling)
         {
             StartCoroutine(intrectbtn());
         }
@@ -58,10 +58,12 @@ public class gogles : MonoBehaviour
 
     IEnumerator intrectbtn()
     {
+        cycling = true;
         goglebtn.interactable = true;
         yield return new WaitForSeconds(3);
         goglebtn.interactable = false;
         yield return new WaitForSeconds(15);
         goglebtn.interactable = true;
+        cycling = false;
     }
 }

@@ -87,10 +87,10 @@ public class inventory : MonoBehaviour
         if (lighton)
         {
 
-            // Drain per frame is a fixed 0.000005 plus deltaTime/100, so at 60 fps one second
-            // costs about 0.0103, and a full battery lasts roughly 97 seconds; the fixed part
-            // makes it frame-rate dependent.
-            Mask.fillAmount -= (0.000005f + Time.deltaTime / 100);
+            // Drain per frame is 0.000005 x timeScale plus deltaTime/100, so at 60 fps one second
+            // costs about 0.0103, a full battery lasts roughly 97 seconds, and a pause costs
+            // nothing; the fixed part makes it frame-rate dependent.
+            Mask.fillAmount -= (0.000005f * Time.timeScale + Time.deltaTime / 100);
             // At empty the torch visuals are switched off and the on button shown again, but
             // lighton stays true, so draining continues below zero until torchoff is called.
             if (Mask.fillAmount <= 0)

@@ -98,10 +98,12 @@ public class teachercaught : MonoBehaviour
             anim.SetTrigger("talk");
             transform.rotation = Quaternion.LookRotation(Vector3.RotateTowards(transform.forward, mplayer.transform.position - transform.position, Time.deltaTime * 15f, 0.0f));
 
-            GameManager.Instance.GetComponent<GameManager>().onFail();
-            fAILSOUND.SetActive (false);
-            // Starts a new pause coroutine each frame while this holds.
-            StartCoroutine(timescale0());
+            if (!a)
+            {
+                GameManager.Instance.GetComponent<GameManager>().onFail();
+                fAILSOUND.SetActive (false);
+                StartCoroutine(timescale0());
+            }
 
             Sound1.SetActive(true);
             sound2.SetActive(false);
@@ -109,7 +111,7 @@ public class teachercaught : MonoBehaviour
             agent.enabled = false;
             a = true;
         }
-        else if (Vector3.Distance(transform.position, mplayer.transform.position) < x && Vector3.Distance(transform.position, mplayer.transform.position) > 2 && (transform.position.y + mplayer.transform.position.y < 3) && dotProduct > 0.8)
+        else if (Vector3.Distance(transform.position, mplayer.transform.position) < x && Vector3.Distance(transform.position, mplayer.transform.position) > 2 && (Mathf.Abs(transform.position.y - mplayer.transform.position.y) < 3) && dotProduct > 0.8)
         {
 
 
@@ -126,7 +128,7 @@ public class teachercaught : MonoBehaviour
          
 
             anim.SetFloat("x", agent.velocity.x);
-            anim.SetFloat("y", agent.velocity.y);
+            anim.SetFloat("y", agent.velocity.z);
         }
       else
         {
@@ -141,7 +143,7 @@ public class teachercaught : MonoBehaviour
             }
 
              anim.SetFloat("x", agent.velocity.x);
-              anim.SetFloat("y", agent.velocity.y);
+              anim.SetFloat("y", agent.velocity.z);
         }
     }
     IEnumerator timescale0()

@@ -130,7 +130,7 @@ public class teachercaught11 : MonoBehaviour
             transform.position = Vector3.MoveTowards(transform.position, mplayer.transform.position, Time.deltaTime * 1f);
             transform.rotation = Quaternion.LookRotation(Vector3.RotateTowards(transform.forward, mplayer.transform.position - transform.position, Time.deltaTime * 15f, 0.0f));
             anim.SetFloat("x", agent.velocity.x);
-            anim.SetFloat("y", agent.velocity.y);
+            anim.SetFloat("y", agent.velocity.z);
         }
         else
         {
@@ -143,7 +143,7 @@ public class teachercaught11 : MonoBehaviour
             }
 
             anim.SetFloat("x", agent.velocity.x);
-            anim.SetFloat("y", agent.velocity.y);
+            anim.SetFloat("y", agent.velocity.z);
         }
     }
     IEnumerator timescale0()

@@ -21,6 +21,11 @@ public class typewriter : MonoBehaviour
         StartCoroutine("PlayText");
     }
 
+    private void OnDisable()
+    {
+        txt.text = story;
+    }
+
     IEnumerator PlayText()
     {
         foreach (char c in story)

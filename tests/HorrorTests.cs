@@ -270,6 +270,9 @@ show G/S1
 show G/S2
 wait 2
 show Popups/LevelFail
+call Level GameManager.onHideObjective
+frame
+show Popups Canvas.enabled
 wait 1.9
 show HUD/Timer/Time Text.text
 wait 2
@@ -282,6 +285,7 @@ G NavMeshAgent.enabled = false
 G/S1 active
 G/S2 inactive
 Popups/LevelFail active
+Popups Canvas.enabled = false
 HUD/Timer/Time Text.text =  01 : 48
 HUD/Timer/Time Text.text =  01 : 48", Shown(output));
 
@@ -371,7 +375,7 @@ set Level Transform.tag GameManager
 new P0
 set P0 Transform.position 7,0,0
 new P1
-set P1 Transform.position 0,7,0
+set P1 Transform.position 0,0,7
 new N
 add N NavMeshAgent
 add N Animator
@@ -406,7 +410,8 @@ show V Transform.position
 show R Transform.position
 click Popups/StartOK
 wait 1
-set P1 Transform.position 0,-7,0
+show M Animator.parameters
+set P1 Transform.position 0,0,-7
 wait 1.9
 show T Animator.parameters
 wait 0.2
@@ -418,18 +423,22 @@ show N Transform.position
 show M Transform.position
 wait 3
 show N Transform.position
-wait 3.5
+wait 1
+show N Animator.parameters
+wait 2.5
 show N Transform.position");
         Assert.Equal(@"N Transform.position = (0.00, 0.00, 0.00)
 M Transform.position = (0.00, 0.00, 0.00)
 V Transform.position = (2.00, 0.00, 0.00)
 R Transform.position = (2.00, 0.00, 0.00)
+M Animator.parameters = x=0|y=3.5000036
 T Animator.parameters =
 T Animator.parameters = a=true
 N Animator.parameters = x=3.5000036|y=0
 N Transform.position = (7.00, 0.00, 0.00)
-M Transform.position = (0.00, 7.00, 0.00)
+M Transform.position = (0.00, 0.00, 7.00)
 N Transform.position = (7.00, 0.00, 0.00)
-N Transform.position = (0.00, -7.00, 0.00)", Shown(output));
+N Animator.parameters = x=-2.4748704|y=-2.4748704
+N Transform.position = (0.00, 0.00, -7.00)", Shown(output));
     }
 }

@@ -240,6 +240,10 @@ call W GameObject.SetActive true
 show W Text.text
 wait 0.2
 show W Text.text
+call W GameObject.SetActive false
+call W GameObject.SetActive true
+wait 0.3
+show W Text.text
 call Level HUD_PopupManager.ShowMessage Hi 1
 wait 0.9
 show HUD/Message
@@ -249,7 +253,7 @@ show HUD/Message
 call Level HUD_PopupManager.ShowMessage Yo
 show HUD/Message
 show HUD/Message Text.text");
-        Shows("W a ab x xy; HUD/Message active Hi inactive inactive Yo", o);
+        Shows("W a ab x xy xyz; HUD/Message active Hi inactive inactive Yo", o);
     }
 
     [Fact]
@@ -314,7 +318,9 @@ show G Button.interactable
 click G
 show Dust
 show CameraPlay.Drunk
-wait 3
+wait 0.1
+show G Button.interactable
+wait 2.9
 show Dust
 show CameraPlay.Drunk
 show Print(Clone) Transform.position
@@ -326,7 +332,7 @@ show CameraPlay.Drunk
 show RenderSettings.skybox
 show DanceFloor_ChangeSpeed.animSpeed");
         // L: 3 x the mean of the last 40 of 174 draws after seed 3.
-        Shows("G true false false true; L 1.6562036; R (0.00000, 0.57358, 0.00000, -0.81916); " +
+        Shows("G true false false true false; L 1.6562036; R (0.00000, 0.57358, 0.00000, -0.81916); " +
             "U (0.00000, 0.00000, -0.93969, 0.34202); E (-12.00, -14.20, 8.00) (-12.00, -12.28, 8.00); " +
             "Print(Clone) (0.00, 0.00, 0.00) (4.00, 5.00, 6.00); Dust active inactive; CameraPlay.Drunk true false true; Cam inactive; RenderSettings.skybox night; DanceFloor_ChangeSpeed.animSpeed 1.5", o);
         Assert.Contains("no object Print(Clone)", o);

@@ -111,8 +111,9 @@ namespace UnityEngine
 
         internal static void Sleep(GameObject go)
         {
-            foreach (var behaviour in go.components.OfType<Behaviour>())
+            foreach (var behaviour in go.components.OfType<Behaviour>().ToList())
             {
+                if (behaviour.enabledSent && behaviour is MonoBehaviour) Send(behaviour, "OnDisable");
                 behaviour.enabledSent = false;
                 foreach (var c in Coroutines.Where(c => c.owner == (object)behaviour)) c.stopped = true;
             }

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's value types: Vector2, Vector3, Quaternion, Color, Color32, Ray and
-// RaycastHit, with Unity's math (degrees, left-handed, y up).
+// RaycastHit, with Unity's math (degrees, left-handed, y up), and Mathf.
 using System;
 using System.Globalization;
 
@@ -212,6 +212,11 @@ namespace UnityEngine
     public struct Ray
     {
         public Ray(Vector3 origin, Vector3 direction) { }
+    }
+
+    public static class Mathf
+    {
+        public static float Abs(float f) { return Math.Abs(f); }
     }
 
     public struct RaycastHit

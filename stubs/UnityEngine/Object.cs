@@ -336,6 +336,7 @@ namespace UnityEngine
             {
                 if (isEnabled == value) return;
                 isEnabled = value;
+                if (!value && enabledSent && this is MonoBehaviour) Engine.Send(this, "OnDisable");
                 if (!value) enabledSent = false;
                 else if (gameObject.inScene && !Engine.Building) Engine.Wake(this);
             }
