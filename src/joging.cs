@@ -33,22 +33,16 @@ public class joging : MonoBehaviour
             myPlayer.GetComponent<Animator>().SetTrigger("Idle");
             GM.GetComponent<GameManager>().onFail();
             Debug.Log("level fail");
-            if (!d)
-            {
-                AM.PlaySound(AudioManager.instance.Lose);
-                d = true;
-            }
+            AM.PlaySound(AudioManager.instance.Lose);
+            d = true;
             
         }
         if (Mask.fillAmount >= 0.95 && !d && !e)
         {
             myPlayer.GetComponent<Animator>().SetTrigger("Idle");
             GM.GetComponent<GameManager>().onSuccess();
-            if (!e)
-            {
-                AM.PlaySound(AudioManager.instance.Win);
-                e = true;
-            }
+            AM.PlaySound(AudioManager.instance.Win);
+            e = true;
          
             Debug.Log("level clear");
         }
