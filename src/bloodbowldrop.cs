@@ -21,7 +21,7 @@ public class bloodbowldrop : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // Any collider counts; the held-bowl check is the only filter.
-        if (inventory.instamce.bloodbowlinhand.activeInHierarchy)
+        if (inventory.instance.bloodbowlinhand.activeInHierarchy)
         {
             btn.SetActive(true);
         }

@@ -4,12 +4,12 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Holds item pickups, the inventory panel and the torch battery; the static instamce is set in
+/// Holds item pickups, the inventory panel and the torch battery; the static instance is set in
 /// Start and read by door and mission scripts.
 /// </summary>
 public class inventory : MonoBehaviour
 {
-    public static inventory instamce;
+    public static inventory instance;
     [SerializeField] public GameObject tourchon;
     [SerializeField] public GameObject tourchoff;
     [SerializeField] public GameObject tourch;
@@ -71,7 +71,7 @@ public class inventory : MonoBehaviour
     /// </summary>
     void Start()
     {
-        instamce = this;
+        instance = this;
         lighton = false;
         firsaidbox.SetActive(false);
         spear.SetActive(false);

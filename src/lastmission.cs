@@ -28,8 +28,8 @@ public class lastmission : MonoBehaviour
         if (other.tag == "Player")
         {
             // Enables the first aid equip button on entry even if it was never picked up.
-            inventory.instamce.firstaidpanelbtn.interactable = true;
-            if (inventory.instamce.firstaidinhandd.activeInHierarchy)
+            inventory.instance.firstaidpanelbtn.interactable = true;
+            if (inventory.instance.firstaidinhandd.activeInHierarchy)
             {
                 lastbtn.SetActive(true);
             }
@@ -41,7 +41,7 @@ public class lastmission : MonoBehaviour
     /// </summary>
     public void lastbtnn()
     {
-        inventory.instamce.firstaidinhandd.SetActive(false);
+        inventory.instance.firstaidinhandd.SetActive(false);
         bro1.SetActive(false);
         bro2.SetActive(true);
         bro3.SetActive(true);

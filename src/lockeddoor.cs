@@ -35,7 +35,7 @@ public class lockeddoor : MonoBehaviour
     {
 
         // Opening this door reveals the spear.
-        inventory.instamce.spear.SetActive(true);
+        inventory.instance.spear.SetActive(true);
         // The opening animation is driven by the trigger named "close".
         doorToOpen.gameObject.GetComponent<Animator>().SetTrigger("close");
         hand.gameObject.SetActive(false);

@@ -13,7 +13,7 @@ public class teachercaught11 : MonoBehaviour
     public GameObject mplayer;
     public GameObject fAILSOUND;
     public GameObject failcam;
-    public static teachercaught11 instacce;
+    public static teachercaught11 instance;
 
     public UnityEngine.Transform[] points;
     private int destPoint;
@@ -40,7 +40,7 @@ public class teachercaught11 : MonoBehaviour
     {
         // Pauses the game on start; something else must restore timeScale.
         Time.timeScale = 0;
-       instacce = this;
+       instance = this;
         Debug.Log(x);
         a = false;
         agent = GetComponent<NavMeshAgent>();
