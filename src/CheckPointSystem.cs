@@ -299,7 +299,7 @@ public class CheckPointSystem : MonoBehaviour
     {
 
         // Destroys this checkpoint's first child object before the task starts.
-        Destroy((transform.GetChild(0)).gameObject);
+        Destroy(transform.GetChild(0).gameObject);
 
         if (objectiveTaskType == ObjectiveTaskType.None)
         {
@@ -391,7 +391,7 @@ public class CheckPointSystem : MonoBehaviour
             Objects[a].gameObject.SetActive(Objects[a].state);
         }
         ActivateNextCheckPoint();
-        LM.GetComponent<LevelManager>().gameManager.hudPopupManager.onshowcontrol();
+        LM.gameManager.hudPopupManager.onshowcontrol();
     }
 
     /// <summary>
@@ -426,8 +426,8 @@ public class CheckPointSystem : MonoBehaviour
     /// </summary>
     public IEnumerator startdialogue()
     {
-        LM.GetComponent<LevelManager>().gameManager.hudPopupManager.onhideControl();
-        Tasskbarr.gameObject.SetActive(false);
+        LM.gameManager.hudPopupManager.onhideControl();
+        Tasskbarr.SetActive(false);
         for (int i = 0; i < dilogues.Length; i++)
         {
             diolugeopos.gameObject.SetActive(false);
@@ -446,10 +446,10 @@ public class CheckPointSystem : MonoBehaviour
         // The level timer is switched on only when usetimer is false.
         if(!usetimer)
        {
-            LM.GetComponent<LevelManager>().UseTimer = true;
+            LM.UseTimer = true;
 
         }
-        LM.GetComponent<LevelManager>().gameManager.hudPopupManager.onshowcontrol();
+        LM.gameManager.hudPopupManager.onshowcontrol();
         Tasskbarr.SetActive(true);
         ActivateNextCheckPoint();
 
@@ -461,13 +461,13 @@ public class CheckPointSystem : MonoBehaviour
     public IEnumerator playcutscene()
     {
 
-        LM.GetComponent<LevelManager>().gameManager.hudPopupManager.onhideControl();
-        ingamecutscene.gameObject.SetActive(true);
+        LM.gameManager.hudPopupManager.onhideControl();
+        ingamecutscene.SetActive(true);
         LevelManager.instance.PlayerCamera.SetActive(false);
         yield return new WaitForSeconds(waittime);
-        ingamecutscene.gameObject.SetActive(false);
+        ingamecutscene.SetActive(false);
         LevelManager.instance.PlayerCamera.SetActive(true);
-        LM.GetComponent<LevelManager>().gameManager.hudPopupManager.onshowcontrol();
+        LM.gameManager.hudPopupManager.onshowcontrol();
         ActivateNextCheckPoint();
 
     }
@@ -477,7 +477,7 @@ public class CheckPointSystem : MonoBehaviour
     /// </summary>
     public IEnumerator onanimplay()
     {
-        LM.GetComponent<LevelManager>().gameManager.hudPopupManager.onhideControl();
+        LM.gameManager.hudPopupManager.onhideControl();
         yield return new WaitForSeconds(timebeforeanim);
         if (paraname != "")
         {
@@ -491,7 +491,7 @@ public class CheckPointSystem : MonoBehaviour
             PlayerAnimator.SetBool(paraname, val);
         }
         ActivateNextCheckPoint();
-        LM.GetComponent<LevelManager>().gameManager.hudPopupManager.onshowcontrol();
+        LM.gameManager.hudPopupManager.onshowcontrol();
 
 
     }
@@ -502,13 +502,13 @@ public class CheckPointSystem : MonoBehaviour
     /// </summary>
     IEnumerator fade()
     {
-        HUD_PopupManager.Instance.controlss.gameObject.GetComponent<UnityStandardAssets.CrossPlatformInput.Joystick>().domove = true;
-        HUD_PopupManager.Instance.controlss.gameObject.GetComponent<UnityStandardAssets.CrossPlatformInput.Joystick>().abc();
-        LM.GetComponent<LevelManager>().gameManager.gameObject.GetComponent<HUD_PopupManager>().fader.FadeIn(1f);
+        HUD_PopupManager.Instance.controlss.GetComponent<UnityStandardAssets.CrossPlatformInput.Joystick>().domove = true;
+        HUD_PopupManager.Instance.controlss.GetComponent<UnityStandardAssets.CrossPlatformInput.Joystick>().abc();
+        LM.gameManager.gameObject.GetComponent<HUD_PopupManager>().fader.FadeIn(1f);
         yield return new WaitForSeconds(1f);
-        LM.GetComponent<LevelManager>().gameManager.gameObject.GetComponent<HUD_PopupManager>().fader.FadeOut(1f);
+        LM.gameManager.gameObject.GetComponent<HUD_PopupManager>().fader.FadeOut(1f);
 
-        HUD_PopupManager.Instance.controlss.gameObject.GetComponent<UnityStandardAssets.CrossPlatformInput.Joystick>().domove = false;
+        HUD_PopupManager.Instance.controlss.GetComponent<UnityStandardAssets.CrossPlatformInput.Joystick>().domove = false;
 
         ActivateNextCheckPoint();
     }

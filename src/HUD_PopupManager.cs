@@ -127,8 +127,8 @@ public class HUD_PopupManager : MonoBehaviour
     {
         PauseButton.gameObject.SetActive(false);
         PlayerControls.GetComponent<Canvas>().enabled = false;
-        controlss.gameObject.GetComponent<UnityStandardAssets.CrossPlatformInput.Joystick>().domove = true;
-       controlss.gameObject.GetComponent<UnityStandardAssets.CrossPlatformInput.Joystick>().abc();
+        controlss.GetComponent<UnityStandardAssets.CrossPlatformInput.Joystick>().domove = true;
+       controlss.GetComponent<UnityStandardAssets.CrossPlatformInput.Joystick>().abc();
         PlayerControls.enabled =  false;
         VehicleCanvas.enabled = false;
         Input.simulateMouseWithTouches = true;
@@ -143,7 +143,7 @@ public class HUD_PopupManager : MonoBehaviour
             PlayerControls.GetComponent<Canvas>().enabled = true;
             PlayerControls.enabled = true;
             Input.simulateMouseWithTouches = true;
-        controlss.gameObject.GetComponent<UnityStandardAssets.CrossPlatformInput.Joystick>().domove = false;
+        controlss.GetComponent<UnityStandardAssets.CrossPlatformInput.Joystick>().domove = false;
         PlayerControls.gameObject.SetActive(true);
     }
         else if (GetComponent<GameManager>().levelManager.getPlayerState() == PlayerState.onRide)

@@ -60,7 +60,7 @@ public class LabeImage : MonoBehaviour
         // The instruction shows for 8 seconds before the button becomes tappable.
         yield return new WaitForSeconds(8f);
         TaptoStart.transform.GetChild(0).GetComponent<Text>().text = "Tap to Start";
-        TaptoStart.GetComponent<Button>().interactable = true;
+        TaptoStart.interactable = true;
     }
 
     public void TaptooStart()

@@ -68,7 +68,7 @@ public class LabelImagewithVideo : MonoBehaviour
         TaptoStart.transform.GetChild(0).GetComponent<Text>().text = Instruction;
         yield return new WaitForSeconds(8f);
         TaptoStart.transform.GetChild(0).GetComponent<Text>().text = "Tap to Start";
-        TaptoStart.GetComponent<Button>().interactable = true;
+        TaptoStart.interactable = true;
     }
 
     public void TaptooStart()

@@ -534,7 +534,7 @@ public class LevelManager : MonoBehaviour
         yield return new WaitForSeconds(1.5f);
         for (int i = 0; i < LevelDescription.Length+1; i++) {
             currentText =  LevelDescription.Substring(0,i);
-            hudPopupManager.LevelDescptionT.GetComponent<Text>().text = currentText;
+            hudPopupManager.LevelDescptionT.text = currentText;
             yield return new WaitForSeconds(.05f);
     }
     }

@@ -5,7 +5,7 @@ public class changeskybox : MonoBehaviour
     public Material secondskybox;
     void Start()
     {
-        RenderSettings.skybox = (secondskybox);
+        RenderSettings.skybox = secondskybox;
     }
 
     void Update()

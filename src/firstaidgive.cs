@@ -30,7 +30,7 @@ public class firstaidgive : MonoBehaviour
     {
         if (other.tag == "Player")
         {
-            if (firdaidinhand.gameObject.activeInHierarchy)
+            if (firdaidinhand.activeInHierarchy)
             {
                 firstaidaction.SetActive(true);
             }
@@ -55,12 +55,12 @@ public class firstaidgive : MonoBehaviour
     /// </summary>
     IEnumerator fade()
     {
-        HUD_PopupManager.Instance.controlss.gameObject.GetComponent<Joystick>().domove = true;
-        HUD_PopupManager.Instance.controlss.gameObject.GetComponent<Joystick>().abc();
-        LevelManager.instance.GetComponent<LevelManager>().gameManager.gameObject.GetComponent<HUD_PopupManager>().fader.FadeIn(1);
+        HUD_PopupManager.Instance.controlss.GetComponent<Joystick>().domove = true;
+        HUD_PopupManager.Instance.controlss.GetComponent<Joystick>().abc();
+        LevelManager.instance.gameManager.gameObject.GetComponent<HUD_PopupManager>().fader.FadeIn(1);
         yield return new WaitForSeconds(1);
-        LevelManager.instance.GetComponent<LevelManager>().gameManager.gameObject.GetComponent<HUD_PopupManager>().fader.FadeOut(1);
-        HUD_PopupManager.Instance.controlss.gameObject.GetComponent<Joystick>().domove = false;
+        LevelManager.instance.gameManager.gameObject.GetComponent<HUD_PopupManager>().fader.FadeOut(1);
+        HUD_PopupManager.Instance.controlss.GetComponent<Joystick>().domove = false;
 
 
     }

@@ -53,6 +53,6 @@ public class footstepsinitiate : MonoBehaviour
     {
         // Position comes from feetposition and rotation from feetrot, which are separate
         // transforms.
-        GameObject collectable = Instantiate(footprint, feetposition.position,feetrot.rotation);Destroy(collectable,10);
+        Destroy(Instantiate(footprint, feetposition.position,feetrot.rotation), 10);
     }
 }

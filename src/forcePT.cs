@@ -121,7 +121,7 @@ public class forcePT : MonoBehaviour
         if (scorevalue == 100 && btnsss.activeSelf)
         {
             scorevalue = 100;
-            score.text = (scorevalue).ToString();
+            score.text = scorevalue.ToString();
             GM.GetComponent<GameManager>().onSuccess();
             Debug.Log("200");
             Debug.Log("Mission Clear");
@@ -136,7 +136,7 @@ public class forcePT : MonoBehaviour
             Debug.Log("Button 1 pressed 1 time");
             a = true;
             scorevalue += 10;
-            score.text = (scorevalue).ToString();
+            score.text = scorevalue.ToString();
         }
 
         if (btns[1].interactable && !a)
@@ -144,7 +144,7 @@ public class forcePT : MonoBehaviour
             Debug.Log("Button 1 pressed 1 time");
             a = true;
             scorevalue += 10;
-            score.text = (scorevalue).ToString();
+            score.text = scorevalue.ToString();
         }
 
         if (btns[2].interactable && !a)
@@ -152,7 +152,7 @@ public class forcePT : MonoBehaviour
             Debug.Log("Button 1 pressed 1 time");
             a = true;
             scorevalue += 10;
-            score.text = (scorevalue).ToString();
+            score.text = scorevalue.ToString();
         }
 
         if (btns[3].interactable && !a)
@@ -160,7 +160,7 @@ public class forcePT : MonoBehaviour
             Debug.Log("Button 1 pressed 1 time");
             a = true;
             scorevalue += 10;
-            score.text = (scorevalue).ToString();
+            score.text = scorevalue.ToString();
         }
 
 

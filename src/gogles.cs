@@ -16,7 +16,7 @@ public class gogles : MonoBehaviour
     {
         
        
-        canv.gameObject.SetActive(true);
+        canv.SetActive(true);
         goglebtn.interactable = true;
         StartCoroutine(intrectbtn());
     }

@@ -63,9 +63,9 @@ public class gyn : MonoBehaviour
     /// </summary>
     IEnumerator fadee()
     {
-        LM.GetComponent<LevelManager>().gameManager.gameObject.GetComponent<HUD_PopupManager>().fader.FadeIn(1);
+        LM.gameManager.gameObject.GetComponent<HUD_PopupManager>().fader.FadeIn(1);
         yield return new WaitForSeconds(1f);
-        LM.GetComponent<LevelManager>().gameManager.gameObject.GetComponent<HUD_PopupManager>().fader.FadeOut(1);
+        LM.gameManager.gameObject.GetComponent<HUD_PopupManager>().fader.FadeOut(1);
     }
     public void gym4()
     {

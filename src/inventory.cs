@@ -120,7 +120,7 @@ public class inventory : MonoBehaviour
         batry.SetActive(true);
         tourchon.SetActive(false);
         tourchoff.SetActive(true);
-        tourch.gameObject.SetActive(true);
+        tourch.SetActive(true);
     }
 
     public void torchoff()
@@ -129,7 +129,7 @@ public class inventory : MonoBehaviour
         batry.SetActive(false);
         tourchon.SetActive(true);
         tourchoff.SetActive(false);
-        tourch.gameObject.SetActive(false);
+        tourch.SetActive(false);
     }
     /// <summary>
     /// Returns to the plain torch: unpauses the game, hides every held item and closes the panel.
@@ -137,14 +137,14 @@ public class inventory : MonoBehaviour
     public void maintourch()
     {
         Time.timeScale = 1f;
-        maintorch.gameObject.SetActive(true);
+        maintorch.SetActive(true);
         spearinhand.SetActive(false);
         keyinhand.SetActive(false);
         axeinhand.SetActive(false);
         firstaidinhandd.SetActive(false);
         fuseinhand.SetActive(false);
         bloodbowlinhand.SetActive(false);
-        inventrypanel.gameObject.SetActive(false);
+        inventrypanel.SetActive(false);
     }
 
 
@@ -155,14 +155,14 @@ public class inventory : MonoBehaviour
     /// </summary>
     public void inventorybtn()
     {
-        inventrypanel.gameObject.SetActive(true);
+        inventrypanel.SetActive(true);
         Time.timeScale = 0f;
     }
 
 
     public void hintbtn()
     {
-        hintpanel.gameObject.SetActive(true);
+        hintpanel.SetActive(true);
         Time.timeScale = 0f;
 
     }
@@ -170,7 +170,7 @@ public class inventory : MonoBehaviour
     public void key1pick()
     {
         LevelManager.instance.TaskCompleted("1");
-        key1.gameObject.SetActive(false);
+        key1.SetActive(false);
         Key1btn.interactable = true;
         pickkey1btn.SetActive(false);
     }
@@ -194,7 +194,7 @@ public class inventory : MonoBehaviour
     public void spearpicking()
     {
 
-        spear.gameObject.SetActive(false);
+        spear.SetActive(false);
         spearpanelbtn.interactable = true;
         spearpickbtn.SetActive(false);
         LevelManager.instance.TaskCompleted("3");
@@ -222,7 +222,7 @@ public class inventory : MonoBehaviour
     public void axepicking()
     {
         LevelManager.instance.TaskCompleted("5");
-        axe.gameObject.SetActive(false);
+        axe.SetActive(false);
         axepanelbtn.interactable = true;
         axepickbutn.SetActive(false);
         grandmother.SetActive(false);
@@ -249,7 +249,7 @@ public class inventory : MonoBehaviour
     public void firstaidpicking()
     {
         LevelManager.instance.TaskCompleted("7");
-        firsaidbox.gameObject.SetActive(false);
+        firsaidbox.SetActive(false);
         firstaidpanelbtn.interactable = true;
         firstaidpickbtnn.SetActive(false);
     }
@@ -275,7 +275,7 @@ public class inventory : MonoBehaviour
     {
         lady.SetActive(false);
         LevelManager.instance.TaskCompleted("9");
-        fuse.gameObject.SetActive(false);
+        fuse.SetActive(false);
         fusepanelbtn.interactable = true;
         fusepickbtn.SetActive(false);
     }
@@ -355,14 +355,14 @@ public class inventory : MonoBehaviour
     /// </summary>
     public IEnumerator playcutscene()
     {
-        LevelManager.instance.GetComponent<LevelManager>().gameManager.hudPopupManager.onhideControl();
-        ingamecutscene.gameObject.SetActive(true);
+        LevelManager.instance.gameManager.hudPopupManager.onhideControl();
+        ingamecutscene.SetActive(true);
         LevelManager.instance.PlayerCamera.SetActive(false);
         // WaitForSeconds uses scaled time, so the cutscene would not end while timeScale is 0.
         yield return new WaitForSeconds(waittime);
-        ingamecutscene.gameObject.SetActive(false);
+        ingamecutscene.SetActive(false);
         LevelManager.instance.PlayerCamera.SetActive(true);
-        LevelManager.instance.GetComponent<LevelManager>().gameManager.hudPopupManager.onshowcontrol();
+        LevelManager.instance.gameManager.hudPopupManager.onshowcontrol();
 
 
     }

@@ -57,13 +57,13 @@ public class lastmission : MonoBehaviour
 
     public IEnumerator playcutscene()
     {
-        LevelManager.instance.GetComponent<LevelManager>().gameManager.hudPopupManager.onhideControl();
-        ingamecutscene.gameObject.SetActive(true);
+        LevelManager.instance.gameManager.hudPopupManager.onhideControl();
+        ingamecutscene.SetActive(true);
         LevelManager.instance.PlayerCamera.SetActive(false);
         yield return new WaitForSeconds(waittime);
-        ingamecutscene.gameObject.SetActive(false);
+        ingamecutscene.SetActive(false);
         LevelManager.instance.PlayerCamera.SetActive(true);
-         LevelManager.instance.GetComponent<LevelManager>().gameManager.hudPopupManager.onshowcontrol();
+         LevelManager.instance.gameManager.hudPopupManager.onshowcontrol();
 
 
     }

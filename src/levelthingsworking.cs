@@ -51,7 +51,7 @@ public class levelthingsworking : MonoBehaviour
             HUD_PopupManager.Instance.onshowcontrol();
             playtask.gameObject.SetActive(false);
             slide.gameObject.SetActive(false);
-            workinganim.gameObject.SetActive(false);
+            workinganim.SetActive(false);
 
         }
         Debug.Log(currentValue);

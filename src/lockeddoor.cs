@@ -25,7 +25,7 @@ public class lockeddoor : MonoBehaviour
     private void OnTriggerEnter(Collider other)
     {
         // key1 is the in-hand key, so entering without holding it shows no button.
-        if (other.tag == "Player" && key1.gameObject.activeInHierarchy)
+        if (other.tag == "Player" && key1.activeInHierarchy)
         {
             hand.gameObject.SetActive(true);
         }
@@ -37,7 +37,7 @@ public class lockeddoor : MonoBehaviour
         // Opening this door reveals the spear.
         inventory.instance.spear.SetActive(true);
         // The opening animation is driven by the trigger named "close".
-        doorToOpen.gameObject.GetComponent<Animator>().SetTrigger("close");
+        doorToOpen.GetComponent<Animator>().SetTrigger("close");
         hand.gameObject.SetActive(false);
         StartCoroutine(doorsound());
 

@@ -30,12 +30,12 @@ public class morduedoor : MonoBehaviour
     IEnumerator mordueedoor()
     {
         hand.gameObject.SetActive(false);
-        doorToOpen.gameObject.GetComponent<Animator>().SetTrigger("close");
+        doorToOpen.GetComponent<Animator>().SetTrigger("close");
         dooropensound.SetActive(true);
         yield return new WaitForSeconds(5f);
         dooropensound.SetActive(false);
         // Runs only after the 5-second wait, so the bed moves after the door.
-        morguebed.gameObject.GetComponent<Animator>().SetTrigger("close");
+        morguebed.GetComponent<Animator>().SetTrigger("close");
     }
     public void actionbtndoor()
     {

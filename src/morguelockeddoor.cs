@@ -46,7 +46,7 @@ public class morguelockeddoor : MonoBehaviour
     {
         // The hand button appears only while key1 is active and the spear panel button is still
         // interactable, so the door can be used once per key.
-        if (other.tag == ("Player") && key1.gameObject.activeInHierarchy && spearpanelbutton.interactable == true)
+        if (other.tag == "Player" && key1.activeInHierarchy && spearpanelbutton.interactable == true)
         {
             hand.gameObject.SetActive(true);
         }
@@ -79,19 +79,19 @@ public class morguelockeddoor : MonoBehaviour
     }
     private IEnumerator fade()
     {
-        HUD_PopupManager.Instance.controlss.gameObject.GetComponent<Joystick>().domove = true;
-        HUD_PopupManager.Instance.controlss.gameObject.GetComponent<Joystick>().abc();
-        LevelManager.instance.GetComponent<LevelManager>().gameManager.gameObject.GetComponent<HUD_PopupManager>().fader.FadeIn(1);
+        HUD_PopupManager.Instance.controlss.GetComponent<Joystick>().domove = true;
+        HUD_PopupManager.Instance.controlss.GetComponent<Joystick>().abc();
+        LevelManager.instance.gameManager.gameObject.GetComponent<HUD_PopupManager>().fader.FadeIn(1);
         yield return new WaitForSeconds(1);
         grany.SetActive(true);
-        LevelManager.instance.GetComponent<LevelManager>().gameManager.gameObject.GetComponent<HUD_PopupManager>().fader.FadeOut(1);
-        HUD_PopupManager.Instance.controlss.gameObject.GetComponent<Joystick>().domove = false;
+        LevelManager.instance.gameManager.gameObject.GetComponent<HUD_PopupManager>().fader.FadeOut(1);
+        HUD_PopupManager.Instance.controlss.GetComponent<Joystick>().domove = false;
 
     }
     public IEnumerator startdialogue()
     {
-        LevelManager.instance.GetComponent<LevelManager>().gameManager.hudPopupManager.onhideControl();
-        Tasskbarr.gameObject.SetActive(false);
+        LevelManager.instance.gameManager.hudPopupManager.onhideControl();
+        Tasskbarr.SetActive(false);
         for (int i = 0; i < dilogues.Length; i++)
         {
             diolugeopos.gameObject.SetActive(false);
@@ -107,7 +107,7 @@ public class morguelockeddoor : MonoBehaviour
             dilogues[i].Speaker.SetActive(false);
             dialougeposimage.SetActive(false);
         }
-        LevelManager.instance.GetComponent<LevelManager>().gameManager.hudPopupManager.onshowcontrol();
+        LevelManager.instance.gameManager.hudPopupManager.onshowcontrol();
         Tasskbarr.SetActive(true);
     }
 

@@ -36,8 +36,7 @@ public class navmesh : MonoBehaviour
         // Without a destination the agent is left idle.
         if(desti !=null)
         {
-            Vector3 targetVector=desti.transform.position;
-            _navMeshAgent.SetDestination(targetVector);
+            _navMeshAgent.SetDestination(desti.position);
         }
     }
 

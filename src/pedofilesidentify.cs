@@ -77,8 +77,8 @@ public class pedofilesidentify : MonoBehaviour
     /// </summary>
     IEnumerator mytipp()
     {
-        Tip.gameObject.SetActive(true);
+        Tip.SetActive(true);
         yield return new WaitForSeconds(10f);
-        Tip.gameObject.SetActive(false);
+        Tip.SetActive(false);
     }
 }

@@ -16,7 +16,7 @@ public class setoff : MonoBehaviour
     {
         if (other.gameObject.tag ==  "b")
         {
-            boy.gameObject.SetActive(false);
+            boy.SetActive(false);
         }
 
         if (other.tag == "g")

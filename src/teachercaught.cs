@@ -13,7 +13,7 @@ public class teachercaught : MonoBehaviour
     public GameObject mplayer;
     public GameObject playe;
     public GameObject fAILSOUND;
-    public UnityEngine.Transform[] points;
+    public Transform[] points;
     private int destPoint;
     NavMeshAgent agent;
     public bool MoveToStart;
@@ -100,7 +100,7 @@ public class teachercaught : MonoBehaviour
 
             if (!a)
             {
-                GameManager.Instance.GetComponent<GameManager>().onFail();
+                GameManager.Instance.onFail();
                 fAILSOUND.SetActive (false);
                 StartCoroutine(timescale0());
             }

@@ -15,7 +15,7 @@ public class teachercaught11 : MonoBehaviour
     public GameObject failcam;
     public static teachercaught11 instance;
 
-    public UnityEngine.Transform[] points;
+    public Transform[] points;
     private int destPoint;
     NavMeshAgent agent;
     public bool MoveToStart;

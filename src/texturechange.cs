@@ -55,7 +55,7 @@ public class texturechange : MonoBehaviour
     {
         HUD_PopupManager.Instance.onhideControl();
         mainpanel.SetActive(false);
-        colorpanel.gameObject.SetActive(true);  
+        colorpanel.SetActive(true);  
     }
     public void nobtn()
     {
