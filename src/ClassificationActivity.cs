@@ -19,7 +19,7 @@ public class ClassificationActivity : MonoBehaviour
 	private int currentIndex;
 	private bool won;
 	public GameManager gm;
-	private bool dec;
+	private bool lost;
     void Start()
     {
         RightDecisions = WrongDecision = 0;
@@ -59,11 +59,11 @@ public class ClassificationActivity : MonoBehaviour
 
         if (WrongDecision == 2)
         {
-            if (!dec)
+            if (!lost)
             {
                 gm.onFail();
                 AM.PlaySound(AudioManager.instance.Lose);
-                dec = true;
+                lost = true;
             }
         }
     }

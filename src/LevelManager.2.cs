@@ -108,7 +108,7 @@ public class LevelManager : MonoBehaviour
     [HideInInspector]
     string[] AllDescriptions; // descriptions for all objectives.
    
-    Coroutine crtn;
+    Coroutine cutsceneCoroutine;
 
     public GameObject playeraforanim;
 
@@ -166,9 +166,10 @@ public class LevelManager : MonoBehaviour
         // Loads objective 0, plays its dialogue clip and leaves CurrentObjectiveCount at 1.
         GetObjective();
 
-        // crtn is kept so EndCutscene can stop the cutscene when the skip button is pressed.
+        // cutsceneCoroutine is kept so EndCutscene can stop the cutscene when the skip button is
+        // pressed.
         if(UseLevelStartCutscene)
-         crtn= StartCoroutine(StartCutscene(LevelStartCutSceneTime));  
+         cutsceneCoroutine= StartCoroutine(StartCutscene(LevelStartCutSceneTime));  
          else
             StartCoroutine(StartLevel());
 
@@ -447,13 +448,13 @@ public class LevelManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Reached from the skip button or from the end of StartCutscene. Both ways stop crtn, hide the
-    /// cutscene camera and start StartLevel.
+    /// Reached from the skip button or from the end of StartCutscene. Both ways stop
+    /// cutsceneCoroutine, hide the cutscene camera and start StartLevel.
     /// </summary>
     public void EndCutscene()
     {
         AudioManager.PlaySound(AudioManager.Click);
-        StopCoroutine(crtn);
+        StopCoroutine(cutsceneCoroutine);
         LevelStartCutsceneCamera.SetActive(false);
         PlayerCamera.SetActive(true);
 

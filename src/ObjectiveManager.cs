@@ -67,11 +67,11 @@ public class ObjectiveManager : MonoBehaviour
 	/// There is no bounds check, so ObjectiveValue must be a valid index for both arrays. This also
 	/// plays the objective's clip.
 	/// </summary>
-	public void setObjective(int ObjectiveValue, string Name, string Descrition, float time)
+	public void setObjective(int ObjectiveValue, string Name, string Description, float time)
 	{
 			 
 			 objectives[ObjectiveValue].ObjectiveName = Name;
-			 objectives[ObjectiveValue].ObjectiveDescription = Descrition;
+			 objectives[ObjectiveValue].ObjectiveDescription = Description;
 			 objectives[ObjectiveValue].ObjectiveTime = time;
 
         audioSource.clip = dialoguesSFX[ObjectiveValue];

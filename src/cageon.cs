@@ -16,10 +16,10 @@ public class cageon : MonoBehaviour
 
     void Update()
     {
-        float distancee = Vector3.Distance(pedop.position, cubep.position);
-        float cankill = Vector3.Distance(mplayer.position, cubep.position);
+        float pedDistance = Vector3.Distance(pedop.position, cubep.position);
+        float playerDistance = Vector3.Distance(mplayer.position, cubep.position);
 
-        if (distancee<1 && cankill>3 )
+        if (pedDistance<1 && playerDistance>3 )
         {
             eventcam.SetActive(true);
             gameplaymusic.SetActive(false);

@@ -20,11 +20,11 @@ public class gyn : MonoBehaviour
     public AudioManager AM;
     public GameObject weighlong;
 
-    private bool a;
+    private bool countdownShown;
     public float timeRemaining = 10;
     public bool timerIsRunning = false;
    public  bool c = true;
-  private bool d;
+  private bool won;
 
     void Start()
     {
@@ -73,12 +73,12 @@ public class gyn : MonoBehaviour
         myplayer.GetComponent<Animator>().SetTrigger("gym4");
     }
     /// <summary>
-    /// Sets a so the countdown text starts updating; success only comes from the timer reaching
-    /// zero in Update.
+    /// Sets countdownShown so the countdown text starts updating; success only comes from the timer
+    /// reaching zero in Update.
     /// </summary>
     public void gym5()
     {
-        a = true;
+        countdownShown = true;
         myplayer.GetComponent<Animator>().SetTrigger("gym5");
 
         timerIsRunning = true;
@@ -99,7 +99,7 @@ public class gyn : MonoBehaviour
     }
     void Update()
     {
-        if (a)
+        if (countdownShown)
         {
             timeText.text = timeRemaining.ToString("f2");
         }
@@ -128,11 +128,11 @@ public class gyn : MonoBehaviour
                 timerIsRunning = false;
                 GM.GetComponent<GameManager>().onSuccess();
                 LevelManager.instance.EventCamera.SetActive(true);
-                // d keeps the win sound from replaying.
-                if (!d)
+                // won keeps the win sound from replaying.
+                if (!won)
                 {
                     AM.PlaySound(AudioManager.instance.Win);
-                    d = true;
+                    won = true;
                 }
                
             }

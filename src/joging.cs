@@ -12,9 +12,9 @@ public class joging : MonoBehaviour
     public GameObject y3;
     public GameObject GM;
     public Image Mask;
-    bool a = true;
-    private bool d;
-    private bool e;
+    bool firstPose = true;
+    private bool failed;
+    private bool won;
    
     void Start()
     {
@@ -26,23 +26,23 @@ public class joging : MonoBehaviour
     void Update()
     {
         Mask.fillAmount -= 0.00005f + Time.deltaTime / 100;
-        // Exact zero works because Image clamps fillAmount at 0. d and e end the level once, by a
-        // fail or by a win.
-        if (Mask.fillAmount == 0 && !d && !e)
+        // Exact zero works because Image clamps fillAmount at 0. failed and won end the level once,
+        // by a fail or by a win.
+        if (Mask.fillAmount == 0 && !failed && !won)
         {
             myPlayer.GetComponent<Animator>().SetTrigger("Idle");
             GM.GetComponent<GameManager>().onFail();
             Debug.Log("level fail");
             AM.PlaySound(AudioManager.instance.Lose);
-            d = true;
+            failed = true;
             
         }
-        if (Mask.fillAmount >= 0.95 && !d && !e)
+        if (Mask.fillAmount >= 0.95 && !failed && !won)
         {
             myPlayer.GetComponent<Animator>().SetTrigger("Idle");
             GM.GetComponent<GameManager>().onSuccess();
             AM.PlaySound(AudioManager.instance.Win);
-            e = true;
+            won = true;
          
             Debug.Log("level clear");
         }
@@ -50,23 +50,23 @@ public class joging : MonoBehaviour
    public void btn()
     {
         Mask.fillAmount += 0.01f + Time.deltaTime / 100;
-        // a alternates the two poses so each tap swaps between yoga and yoga1 on the player and
-        // all three companions.
-        if (a==true)
+        // firstPose alternates the two poses so each tap swaps between yoga and yoga1 on the player
+        // and all three companions.
+        if (firstPose==true)
         {
             myPlayer.GetComponent<Animator>().SetTrigger("yoga");
              y1.GetComponent<Animator>().SetTrigger("yoga");
              y2.GetComponent<Animator>().SetTrigger("yoga");
              y3.GetComponent<Animator>().SetTrigger("yoga");
-            a = false;
+            firstPose = false;
         }
-       else if (a==false)
+       else if (firstPose==false)
         {
             myPlayer.GetComponent<Animator>().SetTrigger("yoga1");
              y1.GetComponent<Animator>().SetTrigger("yoga1");
              y2.GetComponent<Animator>().SetTrigger("yoga1");
              y3.GetComponent<Animator>().SetTrigger("yoga1");
-            a = true;
+            firstPose = true;
         }
 
         }

@@ -21,9 +21,9 @@ public class teachercaught : MonoBehaviour
     Animator anim;
     public GameObject Sound1;
     public GameObject sound2;
-    bool go, a;
+    bool go, caught;
     public int level;
-    int x;
+    int chaseRadius;
 
     void OnTriggerEnter(Collider col)
     {
@@ -35,7 +35,7 @@ public class teachercaught : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        a = false;
+        caught = false;
 
 
 
@@ -79,11 +79,11 @@ public class teachercaught : MonoBehaviour
         // Level 4 uses a wider chase radius of 7 instead of 5.
         if (level ==4)
         {
-            x = 7;
+            chaseRadius = 7;
         }
         else
         {
-            x = 5;
+            chaseRadius = 5;
         }
 
         // Above 0.8 means the guard lies within about 37 degrees of the player's forward
@@ -98,7 +98,7 @@ public class teachercaught : MonoBehaviour
             anim.SetTrigger("talk");
             transform.rotation = Quaternion.LookRotation(Vector3.RotateTowards(transform.forward, mplayer.transform.position - transform.position, Time.deltaTime * 15f, 0.0f));
 
-            if (!a)
+            if (!caught)
             {
                 GameManager.Instance.onFail();
                 fAILSOUND.SetActive (false);
@@ -109,9 +109,9 @@ public class teachercaught : MonoBehaviour
             sound2.SetActive(false);
 
             agent.enabled = false;
-            a = true;
+            caught = true;
         }
-        else if (Vector3.Distance(transform.position, mplayer.transform.position) < x && Vector3.Distance(transform.position, mplayer.transform.position) > 2 && (Mathf.Abs(transform.position.y - mplayer.transform.position.y) < 3) && dotProduct > 0.8)
+        else if (Vector3.Distance(transform.position, mplayer.transform.position) < chaseRadius && Vector3.Distance(transform.position, mplayer.transform.position) > 2 && (Mathf.Abs(transform.position.y - mplayer.transform.position.y) < 3) && dotProduct > 0.8)
         {
 
 
@@ -119,7 +119,7 @@ public class teachercaught : MonoBehaviour
             transform.position = Vector3.MoveTowards(transform.position, mplayer.transform.position, Time.deltaTime * 1f);
             transform.rotation = Quaternion.LookRotation(Vector3.RotateTowards(transform.forward, mplayer.transform.position - transform.position, Time.deltaTime * 15f, 0.0f));
 
-            if (!a)
+            if (!caught)
             {
                    Sound1.SetActive(false);
                 sound2.SetActive(true);
